@@ -21,7 +21,7 @@ namespace AlarmClasses
 
     public static class ConditionMethods
     {
-        public static Exception ConditionNotValidException { get; private set; }
+        public static Exception ConditionNotValidException { get; private set; } = new Exception("This condition is not valid!");
 
         /// <summary>
         /// Compares firstValue against secondValue; for example GREATER_THAN with 40 and 30 gives
@@ -41,8 +41,6 @@ namespace AlarmClasses
                     return firstValue >= secondValue;
                 case Condition.EQUAL_OR_LESSER_THAN:
                     return firstValue <= secondValue;
-                // ConditionNotValidException is never assigned, so this throws a null reference
-                // instead of a named exception.
                 default: throw ConditionNotValidException;
             }
         }
