@@ -61,12 +61,12 @@ namespace AlarmClasses
             System.IO.StringReader sr = new System.IO.StringReader(xmlDoc.OuterXml);
             ds.ReadXml(sr);
             this.CityElementID = Convert.ToInt32(ds.Tables[0].Rows[0]["CityElementID"]);
-            this.Element = (string)ds.Tables[0].Rows[0]["Element"];
+            this.Element = ds.Tables[0].Rows[0]["Element"] as string;
             this.ElementValue = Convert.ToInt32(ds.Tables[0].Rows[0]["ElementValue"]);
             // Date round-trips through culture-dependent text, so writer and reader must share a
             // culture.
             this.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["Date"]);
-            this.Location = (string)ds.Tables[0].Rows[0]["Location"];
+            this.Location = ds.Tables[0].Rows[0]["Location"] as string;
             UpdateDisplayData();
         }
 

@@ -60,8 +60,8 @@ namespace AlarmClasses
             xmlDoc.AppendChild(rootElement);
             System.IO.StringReader sr = new System.IO.StringReader(xmlDoc.OuterXml);
             ds.ReadXml(sr);
-            this.Element = (string)ds.Tables[0].Rows[0]["Element"];
-            this.Location = (string)ds.Tables[0].Rows[0]["Location"];
+            this.Element = ds.Tables[0].Rows[0]["Element"] as string;
+            this.Location = ds.Tables[0].Rows[0]["Location"] as string;
             this.ElementValue = Convert.ToInt32(ds.Tables[0].Rows[0]["ElementValue"]);
             string tempCondition = (string)ds.Tables[0].Rows[0]["Condition"];
             // Condition is stored by its enum name as written by GenerateXML.

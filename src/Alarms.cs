@@ -55,6 +55,8 @@ namespace AlarmClasses
 
             foreach (XmlNode node in doc.SelectNodes("ArrayOfAlarm/Alarm"))
             {
+                // A null member is written as i:nil, whose prefix is declared only on the list root.
+                ((XmlElement)node).SetAttribute("xmlns:i", "http://www.w3.org/2001/XMLSchema-instance");
                 this.AddAlarm(new Alarm(node.OuterXml));
             }
         }

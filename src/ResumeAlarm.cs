@@ -66,11 +66,11 @@ namespace AlarmClasses
             this.Min = Convert.ToInt32(ds.Tables[0].Rows[0]["Min"]);
             this.Avg = Convert.ToInt32(ds.Tables[0].Rows[0]["Avg"]);
             this.Max = Convert.ToInt32(ds.Tables[0].Rows[0]["Max"]);
-            this.Element = (string)ds.Tables[0].Rows[0]["Element"];
+            this.Element = ds.Tables[0].Rows[0]["Element"] as string;
             // Date is parsed with the current culture, so it must be read back under the same
             // culture it was written with.
             this.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["Date"]);
-            this.Location = (string)ds.Tables[0].Rows[0]["Location"];
+            this.Location = ds.Tables[0].Rows[0]["Location"] as string;
             UpdateDisplayData();
         }
 
@@ -81,7 +81,7 @@ namespace AlarmClasses
                                + ";    Avg: " + this.Avg
                                + ";    Max: " + this.Max
                                + ";    Element: " + this.Element
-                               + ";    Location" + this.Location
+                               + ";    Location: " + this.Location
                                + ";    Date " + this.Date.ToShortDateString();
         }
 

@@ -49,16 +49,15 @@ namespace AlarmClasses
             xmlDoc.AppendChild(rootElement);
             System.IO.StringReader sr = new System.IO.StringReader(xmlDoc.OuterXml);
             ds.ReadXml(sr);
-            // Only the first row is read; a missing Location element yields DBNull and the string
-            // cast throws.
+            // Only the first row is read; a missing Location element reads back as null.
             this.CityElementID = Convert.ToInt32(ds.Tables[0].Rows[0]["CityElementID"]);
-            this.Location = (string)ds.Tables[0].Rows[0]["Location"];
+            this.Location = ds.Tables[0].Rows[0]["Location"] as string;
             UpdateDisplayData();
         }
 
         public void UpdateDisplayData()
         {
-            this.DisplayData = "Id: " + this.CityElementID + ";    Location" + this.Location;
+            this.DisplayData = "Id: " + this.CityElementID + ";    Location: " + this.Location;
         }
 
         public XmlDocument GenerateXML()

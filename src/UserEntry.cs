@@ -55,11 +55,11 @@ namespace AlarmClasses
             System.IO.StringReader sr = new System.IO.StringReader(xmlDoc.OuterXml);
             ds.ReadXml(sr);
             this.UserId = Convert.ToInt32(ds.Tables[0].Rows[0]["UserId"]);
-            this.Event = (string)ds.Tables[0].Rows[0]["Event"];
+            this.Event = ds.Tables[0].Rows[0]["Event"] as string;
             // Temperature and Date are parsed with the current culture, so a decimal separator or
             // date format from another culture can fail or misread.
             this.Temperature = Convert.ToDouble(ds.Tables[0].Rows[0]["Temperature"]);
-            this.City = (string)ds.Tables[0].Rows[0]["City"];
+            this.City = ds.Tables[0].Rows[0]["City"] as string;
             this.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["Date"]);
         }
 

@@ -115,13 +115,16 @@ namespace AlarmClasses.Tests
         [Fact]
         public void LoadsEveryAlarmOfADataContractList()
         {
-            Alarms alarms = new Alarms(ListXml.Write(new List<Alarm> { AlarmTests.NewAlarm(65), AlarmTests.NewAlarm(80) }), true);
+            Alarm unplaced = new Alarm(new AirEntry(7, "PM10", 90, AlarmTests.When, null), new AlarmRule("PM10", null, 50, "GREATER_THAN"));
+            Alarms alarms = new Alarms(ListXml.Write(new List<Alarm> { AlarmTests.NewAlarm(65), AlarmTests.NewAlarm(80), unplaced }), true);
 
-            Assert.Equal(2, alarms.Count);
+            Assert.Equal(3, alarms.Count);
             Assert.Equal(80, alarms[1].AirEntry.ElementValue);
             Assert.Equal(AlarmTests.When, alarms[1].AirEntry.Date);
             Assert.Equal("Lisboa", alarms[1].AlarmRule.Location);
             Assert.Equal(Condition.GREATER_THAN, alarms[1].AlarmRule.Condition);
+            Assert.Null(alarms[2].AirEntry.Location);
+            Assert.Null(alarms[2].AlarmRule.Location);
         }
 
         [Fact]

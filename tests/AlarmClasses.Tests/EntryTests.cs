@@ -33,6 +33,12 @@ namespace AlarmClasses.Tests
             Assert.Equal(AlarmTests.When, resume.Date);
             Assert.Equal("Faro", resume.Location);
         }
+
+        [Fact]
+        public void SummaryWithoutLocationReadsBackNull()
+        {
+            Assert.Null(new ResumeAlarm(new ResumeAlarm(10, 25, 60, "O3", AlarmTests.When, null).GetXMLString()).Location);
+        }
     }
 
     public class SensorsTests
@@ -47,9 +53,9 @@ namespace AlarmClasses.Tests
         }
 
         [Fact]
-        public void SensorWithoutLocationThrows()
+        public void SensorWithoutLocationReadsBackNull()
         {
-            Assert.Throws<InvalidCastException>(() => new Sensors("<Sensors><CityElementID>3</CityElementID></Sensors>"));
+            Assert.Null(new Sensors("<Sensors><CityElementID>3</CityElementID></Sensors>").Location);
         }
     }
 
@@ -71,6 +77,16 @@ namespace AlarmClasses.Tests
             Assert.Equal("Coimbra", entry.City);
             Assert.Equal(AlarmTests.When, entry.Date);
         }
+
+        [Fact]
+        public void EntryWithoutEventOrCityReadsBackNull()
+        {
+            UserEntry entry = new UserEntry(new UserEntry(4, null, 12.5, null, AlarmTests.When).GetXMLString());
+
+            Assert.Null(entry.Event);
+            Assert.Null(entry.City);
+            Assert.Equal(12.5, entry.Temperature);
+        }
     }
 
     public class UserEntriesTests
@@ -90,12 +106,13 @@ namespace AlarmClasses.Tests
         {
             // Whole degrees, since the list writes Temperature invariantly and the reader parses it
             // with the current culture.
-            UserEntries entries = new UserEntries(ListXml.Write(new List<UserEntry> { UserEntryTests.NewEntry(4, 18), UserEntryTests.NewEntry(5, 20) }), true);
+            UserEntries entries = new UserEntries(ListXml.Write(new List<UserEntry> { UserEntryTests.NewEntry(4, 18), new UserEntry(5, "Smoke", 20, null, AlarmTests.When) }), true);
 
             Assert.Equal(2, entries.Count);
             Assert.Equal(5, entries[1].UserId);
             Assert.Equal(20, entries[1].Temperature);
             Assert.Equal(AlarmTests.When, entries[1].Date);
+            Assert.Null(entries[1].City);
         }
 
         [Fact]
