@@ -1,13 +1,9 @@
 using System;
+using System.IO;
 using System.Xml;
 
 namespace AlarmClasses
 {
-    using System;
-    using System.IO;
-    using System.Xml;
-    using System.Xml.Serialization;
-
     /// <summary>
     /// Holds Alarm items; it loads either this type's own root or a list root produced by data
     /// contract serialization.
